@@ -12,22 +12,19 @@ public class RisingText:MonoBehaviour{
 		this.GetComponent<TextMesh>().text = points.ToString();
 		// Set behaviour
 		this.life_loss = 1/duration;
-		// Overwritten by Start if setup runs before it, because Start sets rise 1 and fade 0.5.
 		this.crds_delta = new Vector3(0, rise_speed, 0);
 	}
 
-	private Vector3 crds_delta;
+	// Defaults: rise 1 unit per second and fade over 2 seconds (0.5 alpha lost each second).
+	private Vector3 crds_delta = new Vector3(0, 1, 0);
 	public Color color = Color.white;
 	private float alpha;
-	private float life_loss;
+	private float life_loss = 0.5f;
 
 	// Use this for initialization
 	void Start () {
 		alpha = 1f;
 		cam = GameObject.Find("Main Camera").GetComponent<Camera>();
-		// Defaults: rise 1 unit per second and fade over 2 seconds (0.5 alpha lost each second).
-		this.crds_delta = new Vector3(0, 1, 0);
-		this.life_loss = 0.5f;
 	}
 	
 	// Update is called once per frame
