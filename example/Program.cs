@@ -24,9 +24,10 @@ public static class Scenes {
 		return menu;
 	}
 
-	// Level "Menu": the main menu, the other games' panel, the quit panel and the banner.
+	// Loads level "Menu" with the main menu, the other games' panel, the quit panel and the banner.
 	public static (Menu menu, Menu quit, AdsApps games, FBBannerADS banner) BuildMenu ()
 	{
+		Engine.LoadLevel ("Menu");
 		var root = Add ("UIMENU");
 		var menu = MenuPanel ("MenuPanel", root, true);
 		menu.LoadingObj = Add ("Loading", root, false);
@@ -44,10 +45,11 @@ public static class Scenes {
 		return g;
 	}
 
-	// The play field: camera, sounds, prefabs (kept inactive), a balloon with its bottle, a game-over
-	// bottle, an arrow and the border.
+	// Loads the play field: camera, sounds, prefabs (kept inactive), a balloon with its bottle, a
+	// game-over bottle, an arrow and the border.
 	public static (camMovement cam, GameOver balloon, UI_Bottle bottle, UIgameover over, BoxCollider arrow, BoxCollider border) BuildField ()
 	{
+		Engine.LoadLevel ("Game");
 		var cam = Add ("Main Camera");
 		cam.AddComponent<Camera> ();
 		cam.transform.position = new Vector3 (0, 0, -9.32f);
@@ -100,7 +102,6 @@ public static class Program {
 
 	public static void Main ()
 	{
-		Engine.LoadLevel ("Menu");
 		var (menu, _, _, _) = Scenes.BuildMenu ();
 		var icon = GameObject.Find ("SoundCLICK").GetComponent<Image> ();
 		Engine.Frame (0.02f);
@@ -111,7 +112,6 @@ public static class Program {
 		menu.OnClickplay ();
 		Say ("Play: loading shown " + menu.LoadingObj.activeSelf + ", menu shown " + menu.gameObject.activeSelf);
 
-		Engine.LoadLevel ("Game");
 		var field = Scenes.BuildField ();
 		Engine.Frame (0.02f);
 		field.cam.setArrow (field.arrow.gameObject);

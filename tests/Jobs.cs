@@ -17,19 +17,10 @@ public class Jobs {
 		return writer.ToString ().Trim ();
 	}
 
-	static (Menu menu, Menu quit, AdsApps games, FBBannerADS banner) OpenMenu (string level = "Menu")
+	// Runs a built scene's first frame, in which its scripts start.
+	static T Started<T> (T scene)
 	{
-		Engine.LoadLevel (level);
-		var scene = Scenes.BuildMenu ();
 		Engine.Frame (0.02f);
-		return scene;
-	}
-
-	static (camMovement cam, GameOver balloon, UI_Bottle bottle, UIgameover over, BoxCollider arrow, BoxCollider border) OpenField ()
-	{
-		Engine.LoadLevel ("Game");
-		var scene = Scenes.BuildField ();
-		Engine.Frame (0.5f);
 		return scene;
 	}
 
@@ -45,21 +36,21 @@ public class Jobs {
 		PlayerPrefs.SetInt (GameManager.Balloon_AUDIO_TOGGLE, 0);
 		Advertisement.initialized = false;
 		Time.timeScale = 0;
-		var menu = OpenMenu ().menu;
+		var menu = Started (Scenes.BuildMenu ()).menu;
 		Assert.Equal (1, Time.timeScale);
 		Assert.True (Advertisement.IsReady ());
 		Assert.Equal (1, PlayerPrefs.GetInt (GameManager.Balloon_FIRSTCLICK));
 		Assert.Equal ((1f, "Sound_On", 1), Sound (menu));
 		foreach (var stored in new [] { 0, 2 }) {
 			PlayerPrefs.SetInt (GameManager.Balloon_AUDIO_TOGGLE, stored);
-			Assert.Equal ((0f, "Sound_off", stored), Sound (OpenMenu ().menu));
+			Assert.Equal ((0f, "Sound_off", stored), Sound (Started (Scenes.BuildMenu ()).menu));
 		}
 	}
 
 	[Fact]
 	public void SoundButton_FlipsTheToggle_OtherValuesChangeNothing ()
 	{
-		var menu = OpenMenu ().menu;
+		var menu = Started (Scenes.BuildMenu ()).menu;
 		foreach (var (stored, after) in new [] { (1, (0f, "Sound_off", 0)), (0, (1f, "Sound_On", 1)), (2, (1f, "Sound_On", 2)) }) {
 			PlayerPrefs.SetInt (GameManager.Balloon_AUDIO_TOGGLE, stored);
 			menu.OnClickAudio ();
@@ -70,7 +61,7 @@ public class Jobs {
 	[Fact]
 	public void Play_ShowsLoadingAndHidesTheMenu_ASecondTapDoesNothing ()
 	{
-		var menu = OpenMenu ().menu;
+		var menu = Started (Scenes.BuildMenu ()).menu;
 		menu.OnClickplay ();
 		Assert.Equal ((true, false), (menu.LoadingObj.activeSelf, menu.gameObject.activeSelf));
 		menu.LoadingObj.SetActive (false);
@@ -81,18 +72,19 @@ public class Jobs {
 	[Fact]
 	public void EscapeTwice_OpensTheGamesPanel_OnlyOnTheMenuLevelWithTheMenuShowing ()
 	{
-		var (menu, _, games, _) = OpenMenu ();
+		var (menu, _, games, _) = Started (Scenes.BuildMenu ());
 		Engine.Frame (0.02f, KeyCode.Escape);
 		Assert.False (games.gameObject.activeSelf);
 		Engine.Frame (0.02f, KeyCode.Escape);
 		Assert.Equal ((true, false), (games.gameObject.activeSelf, menu.gameObject.activeSelf));
 
-		games = OpenMenu ("Game").games;
+		games = Scenes.BuildMenu ().games;
+		Application.loadedLevelName = "Game";
 		Engine.Frame (0.02f, KeyCode.Escape);
 		Engine.Frame (0.02f, KeyCode.Escape);
 		Assert.False (games.gameObject.activeSelf);
 
-		(menu, _, games, _) = OpenMenu ();
+		(menu, _, games, _) = Started (Scenes.BuildMenu ());
 		menu.OnClickESCA ();
 		for (int i = 0; i < 3; i++)
 			Engine.Frame (0.02f, KeyCode.Escape);
@@ -102,11 +94,11 @@ public class Jobs {
 	[Fact]
 	public void MoreGames_ShowsAReadyAdAndOpensTheGamesPanel_EvenWithNoAd ()
 	{
-		var (menu, _, games, _) = OpenMenu ();
+		var (menu, _, games, _) = Started (Scenes.BuildMenu ());
 		Assert.StartsWith ("Advertisement.Show", Output (menu.OnClickInfo));
 		Assert.Equal ((true, false), (games.gameObject.activeSelf, menu.gameObject.activeSelf));
 
-		(menu, _, games, _) = OpenMenu ();
+		(menu, _, games, _) = Started (Scenes.BuildMenu ());
 		Advertisement.initialized = false;
 		Assert.Equal ("", Output (menu.OnClickInfo));
 		Assert.Equal ((true, false), (games.gameObject.activeSelf, menu.gameObject.activeSelf));
@@ -115,7 +107,7 @@ public class Jobs {
 	[Fact]
 	public void Panels_OpenTheirTarget_AndHideTheOneClicked ()
 	{
-		var (menu, quit, games, _) = OpenMenu ();
+		var (menu, quit, games, _) = Started (Scenes.BuildMenu ());
 		menu.OnClickESCA ();
 		Assert.Equal ((true, false), (quit.gameObject.activeSelf, menu.gameObject.activeSelf));
 		quit.OnClickMENU ();
@@ -128,7 +120,7 @@ public class Jobs {
 	[Fact]
 	public void Quit_YesClosesTheBannerFirst_AndFailsWithoutIt ()
 	{
-		var (_, quit, games, banner) = OpenMenu ();
+		var (_, quit, games, banner) = Started (Scenes.BuildMenu ());
 		Assert.Equal ("Application.Quit", Output (quit.OnClickExit));
 		Assert.Equal ("Application.Quit", Output (games.YesClick));
 		Assert.False (banner.gameObject.activeSelf);
@@ -138,7 +130,7 @@ public class Jobs {
 	[Fact]
 	public void RateUsAndPrivacy_OpenTheirPages ()
 	{
-		var menu = OpenMenu ().menu;
+		var menu = Started (Scenes.BuildMenu ()).menu;
 		Assert.Equal ("Application.OpenURL: market://details?id=" + GameManager.Balloon_BUNDLID, Output (menu.OnClickRateUs));
 		Assert.Equal ("Application.OpenURL: http://privacy.example", Output (menu.privacypolicygame));
 	}
@@ -146,7 +138,7 @@ public class Jobs {
 	[Fact]
 	public void OtherGamesPages_EachHandlerOpensItsOwnLink ()
 	{
-		var games = OpenMenu ().games;
+		var games = Started (Scenes.BuildMenu ()).games;
 		var links = typeof (AdsApps).GetMethods ()
 			.Where (m => m.DeclaringType == typeof (AdsApps) && m.Name != "YesClick" && m.Name != "OnClick")
 			.Select (m => Output (() => m.Invoke (games, null))).Distinct ().ToArray ();
@@ -157,7 +149,7 @@ public class Jobs {
 	[Fact]
 	public void BalloonHit_ScoresAndSpawnsTextAndBlast_OnlyForAnArrow_GoneSixSecondsAfterStart ()
 	{
-		var field = OpenField ();
+		var field = Started (Scenes.BuildField ());
 		var balloon = field.balloon.gameObject;
 		GameOver.score = 5;
 		Program.Hit (field.balloon, field.border);
@@ -182,7 +174,7 @@ public class Jobs {
 	[Fact]
 	public void BottleHit_ScoresAndSpeedsItsBalloonUp_TheBorderDestroysIt ()
 	{
-		var field = OpenField ();
+		var field = Started (Scenes.BuildField ());
 		var balloon = field.balloon.transform;
 		var mover = balloon.GetComponent<_Mover> ();
 		float y = balloon.position.y, speed = mover.MoveSpeed;
@@ -211,7 +203,7 @@ public class Jobs {
 	[Fact]
 	public void GameOverBottle_HitSpawnsItsPieces_BorderTimerAndDestroyAllRemoveIt ()
 	{
-		var field = OpenField ();
+		var field = Started (Scenes.BuildField ());
 		var bottle = field.over.gameObject;
 		Program.Hit (field.over, field.arrow);
 		Assert.Equal (bottle.transform.position, GameObject.Find ("Bottle_Crush").transform.position);
@@ -225,12 +217,12 @@ public class Jobs {
 		Engine.Frame (1.5f);
 		Assert.Null (GameObject.Find ("GameOverBottle"));
 
-		field = OpenField ();
+		field = Started (Scenes.BuildField ());
 		Program.Hit (field.over, field.border);
 		Engine.Frame (0.1f);
 		Assert.Null (GameObject.Find ("GameOverBottle"));
 
-		OpenField ();
+		Started (Scenes.BuildField ());
 		UIgameover.Obj_Dest_all = true;
 		Engine.Frame (0.1f);
 		Assert.Null (GameObject.Find ("GameOverBottle"));
@@ -239,7 +231,7 @@ public class Jobs {
 	[Fact]
 	public void FloatingScore_RisesFadesAndFacesTheCamera_SetupSetsItsOwnPace ()
 	{
-		var field = OpenField ();
+		var field = Started (Scenes.BuildField ());
 		Program.Hit (field.balloon, field.arrow);
 		var text = GameObject.Find ("ScoreText");
 		var start = text.transform.position;
@@ -262,7 +254,7 @@ public class Jobs {
 	[Fact]
 	public void Camera_EasesTowardTheArrowKeepingItsDepth_ResetPutsItBack ()
 	{
-		var field = OpenField ();
+		var field = Started (Scenes.BuildField ());
 		var cam = field.cam.transform;
 		field.arrow.transform.position = new Vector3 (4, 2, 5);
 		Engine.Frame (0.5f);
