@@ -6,7 +6,7 @@ using UnityEngine.UI;
 using Xunit;
 
 // One class, so the tests run one at a time: the scripts keep scores, PlayerPrefs and the volume in statics.
-public class Jobs {
+public class GameTests {
 
 	static string Output (System.Action act)
 	{
