@@ -45,7 +45,7 @@ public class GameOver : MonoBehaviour {
 
 			// Writes the text on the prefab itself, so this "+" value is what the new copy spawned
 			// below shows.
-			score_text.GetComponent<TextMesh>().text = "+"+balloon_score;
+			score_text.text = "+"+balloon_score;
 
 			Instantiate(score_text, gameObject.transform.position, gameObject.transform.rotation);
 			// Hides the sprite and collider instead of destroying the object, so the blast sound

@@ -28,7 +28,7 @@ public class UI_Bottle : MonoBehaviour {
 			int rand = Random.Range (15, 25);
 			score += rand;
 			// Sets the prefab's text before the copy is spawned below.
-			score_text.GetComponent<TextMesh>().text = "+"+rand;
+			score_text.text = "+"+rand;
 
 			Instantiate(score_text, gameObject.transform.position, gameObject.transform.rotation);
 			Instantiate(Bottle_Crush, gameObject.transform.position, gameObject.transform.rotation);
